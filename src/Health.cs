@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class Health : MonoBehaviour {
+
+	private Animator mAnimator;
+
+	void Start () {
+		mAnimator = gameObject.GetComponent<Animator> ();
+	}
+
+	void OnBecameInvisible () {
+		// The pickup is removed once no camera renders it.
+		Destroy (gameObject);
+	}
+
+	void OnTriggerEnter2D(Collider2D mCollider) {
+		Owl mOwl = mCollider.gameObject.GetComponent<Owl> ();
+		// A pickup adds a life only on a successful beat, and it passes -1 as the beat.
+		if (mOwl.IsBeatSuccess) {
+			mAnimator.Play ("eated");
+			RunScoreHelper.Instance.ChangeLife (1, -1);
+		}
+	}
+
+}
