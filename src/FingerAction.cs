@@ -12,9 +12,6 @@ public class FingerAction : MonoBehaviour
 	// Use this for initialization
 	void Awake () 
 	{
-        // Clears the stored best score every time this object wakes, which also affects the score
-        // check below.
-        PlayerPrefs.SetInt("HistoryBestScore", 0); 
         animator = gameObject.GetComponent<Animator>();
         SoundHelper.OnChangeMusic += ChangeMusic;
         SoundHelper.OnBeatUpdate += BeatUpdate;
