@@ -289,7 +289,7 @@ namespace UnityEngine
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && Serialized(f.FieldType))
+                        if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serialized(f.FieldType))
                         {
                             f.SetValue(to, Remap(f.GetValue(from), map));
                         }
