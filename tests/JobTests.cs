@@ -60,7 +60,8 @@ public class JobTests
             SoundHelper.OnChangeMusic += (index, bpm) => songs.Add((index, bpm));
             SoundHelper.OnBeatUpdate += beats.Add;
             SoundHelper.OnMusicOver += () => over++;
-            while (songs.Count == 0)
+            float end = Time.time + 25f;
+            while (Play.Audio.MusicAudio.clip.name == "Music1" && Time.time < end)
             {
                 Play.TapFor(0.01f);
                 if (Play.Audio.MusicAudio.isPlaying)
@@ -398,12 +399,14 @@ public class JobTests
             Play.StartRun();
             Play.TapFor(20f);
             BeatHelper audio = Play.Audio;
+            Play.TapUntil(7, beat => beat == 6);
             audio.PlayWinEffect();
             audio.PlayTeachEffect();
             audio.PlayPrepearEffect();
-            Play.TapUntil(7, beat => beat == 6);
-            Assert.Equal(new[] { "Win2", "Teach2", "Prepear2", "Lose2" }, new[] { audio.WinAudio, audio.TeachAudio, audio.PrepearAudio, audio.LoseAudio }.Select(s => s.clip.name));
-            Assert.True(audio.LoseAudio.isPlaying);
+            Engine.Frame();
+            AudioSource[] effects = { audio.WinAudio, audio.TeachAudio, audio.PrepearAudio, audio.LoseAudio };
+            Assert.Equal(new[] { "Win2", "Teach2", "Prepear2", "Lose2" }, effects.Select(s => s.clip.name));
+            Assert.All(effects, s => Assert.True(s.isPlaying));
         }
     }
 }

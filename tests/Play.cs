@@ -30,7 +30,8 @@ public class Play : IDisposable
     public static void StartRun()
     {
         Program.Run("click HomePanel StartGame");
-        while (!Audio.MusicAudio.isPlaying)
+        float end = Time.time + 5f;
+        while (!Audio.MusicAudio.isPlaying && Time.time < end)
         {
             Engine.Frame();
         }
@@ -84,7 +85,8 @@ public class Play : IDisposable
     /// <summary>One touch at offset beats from beat n's mark (negative is early).</summary>
     public static void TapAt(int beat, float offset)
     {
-        while (Position + Step < beat - 1 + offset - 0.001f)
+        float end = Time.time + 30f;
+        while (Position + Step < beat - 1 + offset - 0.001f && Time.time < end)
         {
             Engine.Frame();
         }

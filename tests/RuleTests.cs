@@ -112,7 +112,7 @@ public class RuleTests
         using (new Play())
         {
             Play.StartRun();
-            Play.TapUntil(12);
+            Play.TapUntil(15);
             int last = Enumerable.Range(0, 40).Last(i => Piers.Instance.GetPier(i) != null);
             List<Beat> chart = DataSampleManager.Instance.Beats.beat_list;
             for (int i = last - 5; i <= last; i++)
