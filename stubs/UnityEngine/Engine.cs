@@ -62,8 +62,11 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour mb in Active<MonoBehaviour>().Where(mb => !mb.started))
             {
-                mb.started = true;
-                Send(mb, "Start");
+                if (!mb.destroyed && mb.gameObject.activeInHierarchy)
+                {
+                    mb.started = true;
+                    Send(mb, "Start");
+                }
             }
             ForStarted(mb => Send(mb, "Update"));
             ForStarted(RunInvokes);
