@@ -14,19 +14,17 @@ namespace UnityEngine
         public string name { get; set; }
 
         /// <summary>Copies the whole hierarchy, then wakes it; the copy's root is active.</summary>
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
-            GameObject copy = Engine.Copy(source, position);
+            GameObject copy = Engine.Copy((GameObject)original, position);
             Engine.Refresh(copy);
-            return original is GameObject ? copy as T : copy.GetComponent(original.GetType()) as T;
+            return copy;
         }
 
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void Destroy(Object obj)
         {
-            GameObject go = obj as GameObject ?? (obj as Component).gameObject;
-            Engine.destroyQueue.Add(go);
+            Engine.destroyQueue.Add((GameObject)obj);
         }
 
         // A destroyed object compares equal to null, as in the engine.
@@ -85,21 +83,12 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : class
         {
-            return GetComponent(typeof(T)) as T;
+            return transform as T ?? components.OfType<T>().FirstOrDefault();
         }
 
         public T[] GetComponents<T>() where T : class
         {
             return components.OfType<T>().ToArray();
-        }
-
-        internal Component GetComponent(Type type)
-        {
-            if (type.IsInstanceOfType(transform))
-            {
-                return transform;
-            }
-            return components.Find(c => type.IsInstanceOfType(c));
         }
 
         public T AddComponent<T>() where T : Component, new()
