@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's object model (Object, GameObject, Component, Transform,
 // MonoBehaviour): only what the game's scripts and the example use. It is not the engine; it lets
 // the scripts run. Engine.cs drives the frames and sends the messages.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
