@@ -14,6 +14,7 @@ public static class Program
     public static void Main()
     {
         Scene.Load();
+        Engine.Frame();
         string line;
         while ((line = Console.ReadLine()) != null)
         {

@@ -11,6 +11,7 @@ public class GamePanel : MonoBehaviour
 	{
 		RunScoreHelper.OnLifeOver += LifeOver;
         SoundHelper.OnMusicOver += MusicOver;
+        SoundHelper.OnRetryGame += RetryGame;
 	}
 	
 	void Start () 
@@ -33,5 +34,10 @@ public class GamePanel : MonoBehaviour
     {
         topPanel.SetActive(false);
         gameoverPanel.SetActive(true);
+    }
+
+    private void RetryGame()
+    {
+        topPanel.SetActive(true);
     }
 }

@@ -359,6 +359,8 @@ public class Owl : MonoBehaviour {
 	private void RetryGame() {
 		transform.localPosition = mStartPos;
 		IsStart = false;
+		IsDead = false;
+		IsMusicWillOver = false;
 		mIsLastBeatSuccess = true;
 		mIsLeft = true;
 		mLastUpdateTime = 0;

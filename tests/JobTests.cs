@@ -248,6 +248,10 @@ public class JobTests
             Assert.False(Play.Active("GameoverPanel"));
             Play.TapFor(1.5f);
             Assert.Equal(1, Play.Beat);
+            Assert.True(Play.Active("TopPanel"));
+            Program.Run("click TopPanel Pause");
+            Assert.True(Play.Active("PausePanel"));
+            Program.Run("click PausePanel Continue");
             Play.WaitUntil(6);
             Program.Run("click GameoverPanel Home");
             Program.Wait(0.1f);

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the jobs rest on: grading, streaks, lives, charts, the jump arc, the pier window.</summary>
+/// <summary>The rules the jobs rest on: grading, streaks, lives, charts, the jump arc, the pier window, a retry.</summary>
 public class RuleTests
 {
     [Fact]
@@ -125,6 +125,21 @@ public class RuleTests
             Assert.Null(Piers.Instance.GetPier(last - 6));
             Transform piers = Piers.Instance.transform;
             Assert.Equal(6, Enumerable.Range(0, piers.childCount).Count(i => piers.GetChild(i).gameObject.name != "Health(Clone)"));
+        }
+    }
+
+    [Fact]
+    public void RetryWhileTheOwlFallsPutsItBackOnThePiers()
+    {
+        using (new Play())
+        {
+            Play.StartRun();
+            Play.WaitUntil(8);
+            Program.Wait(0.1f);
+            Program.Run("click GameoverPanel Retry");
+            Play.TapFor(1.5f);
+            Play.TapUntil(5);
+            Assert.Equal(Piers.Instance.GetPier(4).transform.position.x, Play.Owl.transform.position.x, 3);
         }
     }
 }
