@@ -33,8 +33,7 @@ public class PausePanel : MonoBehaviour
 
     public void ExitGame()
     {
-        // The exit button reports the "Button_Retry" event name.
-        GA_Interface.Instance.DesignEvent("Button_Retry");
+        GA_Interface.Instance.DesignEvent("Button_ExitGame");
         BeatHelper.Instance.GameOver();
         GameManager.Instance.PauseToHome();
     }

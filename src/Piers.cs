@@ -113,11 +113,12 @@ public class Piers : MonoBehaviour
 
     public void ChangeMusic()
     {
-        mIndex = 0;
+        RetryGame();
     }
 
     /// <summary>
-    /// Empties the window and restores the beat-0 placeholder so spawning restarts from index 1.
+    /// Empties the window and its pickups and restores the beat-0 placeholder so spawning restarts
+    /// from index 1.
     /// </summary>
     private void RetryGame()
     {
@@ -127,6 +128,11 @@ public class Piers : MonoBehaviour
             Destroy(go);
         }
         mPiers.Clear();
+        foreach (GameObject go in mHealths.Values)
+        {
+            Destroy(go);
+        }
+        mHealths.Clear();
         AddPier0();
     }
 

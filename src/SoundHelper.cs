@@ -80,9 +80,10 @@ public class SoundHelper : MonoBehaviour {
 		}
 
 		secondsPerBeat = 60f / bpm;
-		// Uses the clip's sample rate; e.g. 120 bpm is 0.5 s per beat, 22050 samples at 44100 Hz.
-		// Note this reads MusicAudio.clip before PlayMusic swaps it.
-		samplesPerBeat = secondsPerBeat * MusicAudio.clip.frequency;
+		// Uses the sample rate of the clip PlayMusic will play; e.g. 120 bpm is 0.5 s per beat, 22050
+		// samples at 44100 Hz.
+		AudioClip clip = MusicClips.Length > ClipsIndex ? MusicClips[ClipsIndex] : MusicAudio.clip;
+		samplesPerBeat = secondsPerBeat * clip.frequency;
 		return true;
 	}
 

@@ -57,6 +57,8 @@ public class JobTests
             int over = 0;
             Program.Run("click HomePanel StartGame");
             Program.Wait(0.02f);
+            AudioClip music2 = Play.Audio.MusicClips[1];
+            Play.Audio.MusicClips[1] = AudioClip.Create("Music2", music2.samples / 2, 2, music2.frequency / 2, false);
             SoundHelper.OnChangeMusic += (index, bpm) => songs.Add((index, bpm));
             SoundHelper.OnBeatUpdate += beats.Add;
             SoundHelper.OnMusicOver += () => over++;
@@ -71,6 +73,12 @@ public class JobTests
                 }
             }
             Assert.Equal(Enumerable.Range(1, 38), beats);
+            beats.Clear();
+            while (Play.Audio.MusicAudio.clip.name == "Music2" && Time.time < end + 20f)
+            {
+                Play.TapFor(0.01f);
+            }
+            Assert.Equal(Enumerable.Range(1, 31), beats);
             Play.TapFor(40f);
             Assert.Equal(new[] { (1, 100), (2, 150) }, songs);
             Assert.Equal(1, over);
@@ -179,13 +187,21 @@ public class JobTests
         using (new Play())
         {
             Play.StartRun();
-            Play.TapUntil(10, beat => beat == 7);
-            Assert.Equal(2, RunScoreHelper.Instance.CurLifes);
+            float end = Time.time + 10f;
+            while (GameObject.Find("Health(Clone)") == null && Time.time < end)
+            {
+                Play.TapFor(1f / 120);
+            }
+            Program.Run("click TopPanel Pause");
+            Program.Run("click PausePanel Retry");
+            Play.TapFor(1.5f);
+            Play.TapUntil(10, beat => beat == 7 || beat == 8);
+            Assert.Equal(1, RunScoreHelper.Instance.CurLifes);
             GameObject pickup = GameObject.Find("Health(Clone)");
             Assert.Equal(Piers.Instance.GetPier(9).transform.position.x - 0.8f, pickup.transform.position.x, 3);
             Play.TapUntil(11);
-            Assert.Equal(3, RunScoreHelper.Instance.CurLifes);
-            Assert.Equal("HPup", Play.State("TopPanel/Life3"));
+            Assert.Equal(2, RunScoreHelper.Instance.CurLifes);
+            Assert.Equal("HPup", Play.State("TopPanel/Life2"));
             Assert.Equal("eated", pickup.GetComponent<Animator>().state);
             Play.TapUntil(14);
             Assert.True(pickup == null);
@@ -222,7 +238,7 @@ public class JobTests
             Program.Wait(0.1f);
             Assert.True(Play.Active("HomePanel"));
             Assert.False(Play.Active("Audio") || Play.Active("TopPanel"));
-            Assert.Contains("GA design: Button_Retry", play.Log.ToString());
+            Assert.Contains("GA design: Button_ExitGame", play.Log.ToString());
         }
     }
 
@@ -306,6 +322,11 @@ public class JobTests
             Assert.True(Play.Owl.transform.position.y > 24.9f);
             Assert.True(Play.Active("GameoverPanel"));
             Assert.Contains("Report score 390 to LEADERBOARD_ID: True", play.Log.ToString());
+
+            Program.Run("click GameoverPanel Retry");
+            Play.TapFor(1.5f);
+            Play.TapUntil(5);
+            Assert.Equal(Piers.Instance.GetPier(4).transform.position.x, Play.Owl.transform.position.x, 3);
         }
     }
 

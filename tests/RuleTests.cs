@@ -125,6 +125,9 @@ public class RuleTests
             Assert.Null(Piers.Instance.GetPier(last - 6));
             Transform piers = Piers.Instance.transform;
             Assert.Equal(6, Enumerable.Range(0, piers.childCount).Count(i => piers.GetChild(i).gameObject.name != "Health(Clone)"));
+            Play.TapFor(13f);
+            Assert.Equal("Music2", Play.Audio.MusicAudio.clip.name);
+            Assert.True(Enumerable.Range(0, piers.childCount).All(i => piers.GetChild(i).position.x > -50f));
         }
     }
 
