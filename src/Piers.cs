@@ -141,16 +141,14 @@ public class Piers : MonoBehaviour
     {
         // With no beat data, or an index past the end of beat_list, the beat is treated as having
         // no pier.
-        Beats mBeats = DataSampleManager.Instance.Beats;
-        if (mBeats == null)
+        Beats beats = DataSampleManager.Instance.Beats;
+        if (beats == null)
         {
             return false;
         }
-        int temp1 = mBeats.beat_list.Count;
-        int temp2 = index;
-        if (temp1 > temp2)
+        if (beats.beat_list.Count > index)
         {
-            return mBeats.beat_list[temp2].stilt_beats > 0;
+            return beats.beat_list[index].stilt_beats > 0;
         }
         return false;
     }
@@ -162,15 +160,12 @@ public class Piers : MonoBehaviour
     private GameObject PierGO(int index)
     {
         string type = string.Empty;
-        int temp1 = 0;
-        int temp2 = index;
-        Beats mBeats = DataSampleManager.Instance.Beats;
-        if (mBeats != null)
+        Beats beats = DataSampleManager.Instance.Beats;
+        if (beats != null)
         {
-            temp1 = mBeats.beat_list.Count;
-            if (temp1 > temp2)
+            if (beats.beat_list.Count > index)
             {
-                type = mBeats.beat_list[temp2].stilt_name;
+                type = beats.beat_list[index].stilt_name;
             }
         }
 
@@ -235,18 +230,16 @@ public class Piers : MonoBehaviour
     //检查当前是否在杜鹃鸟食道
     public bool HasHealth(int index)
     {
-        Beats mBeats = DataSampleManager.Instance.Beats;
-        if (mBeats == null)
+        Beats beats = DataSampleManager.Instance.Beats;
+        if (beats == null)
         {
             return false;
         }
 
-        int temp1 = mBeats.beat_list.Count;
-        int temp2 = index;
-        if (temp1 > temp2)
+        if (beats.beat_list.Count > index)
         {
 
-            return mBeats.beat_list[temp2].blood_apear > 0;
+            return beats.beat_list[index].blood_apear > 0;
         }
         return false;
     }
@@ -279,15 +272,12 @@ public class Piers : MonoBehaviour
 
     public bool IsHighDropPier(int index)
     {
-        int temp1 = 0;
-        int temp2 = index;
-        Beats mBeats = DataSampleManager.Instance.Beats;
-        if (mBeats != null)
+        Beats beats = DataSampleManager.Instance.Beats;
+        if (beats != null)
         {
-            temp1 = mBeats.beat_list.Count;
-            if (temp1 > temp2)
+            if (beats.beat_list.Count > index)
             {
-                return mBeats.beat_list[temp2].teach_beats > 0;
+                return beats.beat_list[index].teach_beats > 0;
             }
         }
         return false;
@@ -334,10 +324,9 @@ public class Piers : MonoBehaviour
 
     public void TreadPier(int index)
     {
-        int temp = index;
-        if (mPiers.Contains(temp))
+        if (mPiers.Contains(index))
         {
-            GameObject go = (GameObject)mPiers[temp];
+            GameObject go = (GameObject)mPiers[index];
             // Placeholders carry no PierPrefab, so they are skipped by name.
             if (go.name != "null")
             {
@@ -349,10 +338,9 @@ public class Piers : MonoBehaviour
 
     private void EatHealth(int index)
     {
-        int temp = index;
-        if (mHealths.Contains(temp))
+        if (mHealths.Contains(index))
         {
-            GameObject go = (GameObject)mHealths[temp];
+            GameObject go = (GameObject)mHealths[index];
             go.GetComponent<Animator>().Play("eated");
         }
     }
