@@ -244,14 +244,14 @@ public class Owl : MonoBehaviour {
 		if(mJumpBeats > 0) {
 			// Pier indices are 0-based while beats are 1-based.
 			int realPierIndex = beatIndex - 1;
-			bool meHigh = Piers.Instance.IsHighPier(realPierIndex);
-			bool shouldHigh = Piers.Instance.IsHighDropPier(realPierIndex); 
+			bool pierIsHigh = Piers.Instance.IsHighPier(realPierIndex);
+			bool dropIsHigh = Piers.Instance.IsHighDropPier(realPierIndex); 
 			
-			if(meHigh && shouldHigh) {
+			if(pierIsHigh && dropIsHigh) {
 				mJumpType = JumpType.High2High;
-			} else if(meHigh && !shouldHigh) {
+			} else if(pierIsHigh && !dropIsHigh) {
 				mJumpType = JumpType.High2Low;
-			} else if(!meHigh && shouldHigh) {
+			} else if(!pierIsHigh && dropIsHigh) {
 				mJumpType = JumpType.Low2High;
 			} else {
 				mJumpType = JumpType.Low2Low;
@@ -344,8 +344,7 @@ public class Owl : MonoBehaviour {
 	/// </summary>
 	public void ChangeMusic(int beatNum, bool dropIsHigh = false) {
 		mCurUpdateTime = Time.time;
-		float beatCount = (float)beatNum;
-		float totalJumpTime = beatCount * mBeatTime;
+		float totalJumpTime = beatNum * mBeatTime;
 		float upTime = totalJumpTime * 2f / 3f;
 		float downTime = totalJumpTime / 3f;
 		float maxHight = 22.2f;
