@@ -176,15 +176,14 @@ public class RunScoreHelper : ScoreHelper {
 
 	//  检测上一拍帧频的准确性
 	private void CheckLastBeat(int beat) {
-		int lastBeatIndex = beat;
-		if(lastBeatIndex == 1) {
+		if(beat == 1) {
 			lastTapInfo = null;
 			return;
 		}
 
 		Beats listData = DataSampleManager.Instance.Beats;
 		// Beats are 1-based, so the previous beat lives at index beat - 1 in the list.
-		int lastBeatInfoIndex = lastBeatIndex - 1;
+		int lastBeatInfoIndex = beat - 1;
 		if(listData.beat_list.Count > lastBeatInfoIndex) {
 			Beat beatInfo = listData.beat_list[lastBeatInfoIndex];
 			if(beatInfo != null) {
@@ -195,7 +194,7 @@ public class RunScoreHelper : ScoreHelper {
 					} else {
 						int tapBeat = (int)lastTapInfo["beat"];
 						// A stored tap from another beat counts as a missed tap on this one.
-						if(tapBeat != lastBeatIndex) {
+						if(tapBeat != beat) {
 							CalculateSeriesTap(false);
 						} else {
 							string grade = (string)lastTapInfo["grade"];
