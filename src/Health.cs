@@ -13,10 +13,10 @@ public class Health : MonoBehaviour {
 		Destroy (gameObject);
 	}
 
-	void OnTriggerEnter2D(Collider2D mCollider) {
-		Owl mOwl = mCollider.gameObject.GetComponent<Owl> ();
+	void OnTriggerEnter2D(Collider2D other) {
+		Owl owl = other.gameObject.GetComponent<Owl> ();
 		// A pickup adds a life only on a successful beat, and it passes -1 as the beat.
-		if (mOwl.IsBeatSuccess) {
+		if (owl.IsBeatSuccess) {
 			mAnimator.Play ("eated");
 			RunScoreHelper.Instance.ChangeLife (1, -1);
 		}
