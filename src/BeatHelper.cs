@@ -105,13 +105,13 @@ public class BeatHelper : SoundHelper
     {
         base.BeatUpdate(beatIndex);
 
-        // beatIndex is 1-based; b is the matching list index.
-        int b = beatIndex - 1;
+        // beatIndex is 1-based; listIndex is the matching list index.
+        int listIndex = beatIndex - 1;
         Beats beats = DataSampleManager.Instance.Beats;
 
-        if (beats.beat_list.Count > b)
+        if (beats.beat_list.Count > listIndex)
         {
-            Beat beat = beats.beat_list[b];
+            Beat beat = beats.beat_list[listIndex];
 
             if (beat != null)
             {
