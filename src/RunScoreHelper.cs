@@ -12,7 +12,7 @@ public class RunScoreHelper : ScoreHelper {
 	public int PerScore;
 
 	private int seriesTaps = 0;
-	private int BeatSeriesTaps = 0;
+	private int BestSeriesTaps = 0;
 	private Hashtable lastTapInfo = null;
 
 	private int ScoreValue;
@@ -65,7 +65,7 @@ public class RunScoreHelper : ScoreHelper {
 	/// </summary>
 	public int MaxTaps {
 		get {
-			return BeatSeriesTaps;
+			return BestSeriesTaps;
 		}
 	}
 
@@ -77,7 +77,7 @@ public class RunScoreHelper : ScoreHelper {
 		PerScore = 1;
 		ScoreValue = 0;
 		seriesTaps = 0;
-		BeatSeriesTaps = 0;
+		BestSeriesTaps = 0;
 		SoundHelper.OnChangeMusic += ChangeMusic;
 		BeatHelper.OnCheckLastBeat += CheckLastBeat;
 		SoundHelper.OnGameOver += GameOver;
@@ -128,7 +128,7 @@ public class RunScoreHelper : ScoreHelper {
 			CalculateScore();
 		} else {
 			// Records the streak as the best before resetting it to zero.
-			BeatSeriesTaps = BeatSeriesTaps < seriesTaps ? seriesTaps : BeatSeriesTaps;
+			BestSeriesTaps = BestSeriesTaps < seriesTaps ? seriesTaps : BestSeriesTaps;
 			seriesTaps = 0;
 
 			if(OnChangeSeriesTaps != null) {
